@@ -43,9 +43,8 @@ public class SelectionScene:BaseMenu{
 		Decoration obj = item.GetComponent<Decoration> ();
 		// Further clicks are ignored until the menu is shown again or reset.
 		if(!itemSelected){
-			itemSelected = true;
-			// ResetScene clears itemSelected, but the delayed call below still runs.
 			ResetScene ();
+			itemSelected = true;
 			Debug.Log(""+obj.name+": "+obj.imageName);
 			UniversalAnalytics.LogEvent("GamePlay","Selection","Girl_"+obj.id,1);
 			Singleton<GameManager>.Instance.SetSelectedGirlPath(obj.imageName);

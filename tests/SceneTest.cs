@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+// A fresh scene from the host for each test, with what it prints kept.
+public abstract class SceneTest : IDisposable {
+	readonly StringWriter output = new StringWriter();
+
+	protected SceneTest() {
+		Console.SetOut(output);
+		Host.Build();
+	}
+
+	public void Dispose() {
+		Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+		Assert.DoesNotContain("error:", Output);
+	}
+
+	protected string Output { get { return output.ToString(); } }
+
+	protected int Count(string text) { return Regex.Matches(Output, Regex.Escape(text)).Count; }
+
+	protected static void Run(params string[] lines) {
+		foreach (string line in lines) Host.Run(line);
+	}
+
+	protected static GameObject At(string address) { return Host.Find(address); }
+
+	protected static T Get<T>(string address) { return Host.Find(address).GetComponent<T>(); }
+
+	protected static bool Shown(string menu) { return At(menu).activeSelf; }
+
+	protected static void OpenSpa(string girl = "girlOne") {
+		Run("click HomeScene/btnPlay", "click SelectionScene/" + girl, "wait 1.2");
+	}
+}
