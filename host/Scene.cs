@@ -28,11 +28,11 @@ girlTwo . - TweenPosition Decoration BoxCollider @SelectionItemClicked
 body . - UITexture
 eyes . - UITexture
 blink . - UITexture
-itemDust . - AnimatedAlpha
+itemDust . - AnimatedAlpha DustHandler
 itemFoam . - AnimatedAlpha SoapHandler
 itemWater . - AnimatedAlpha TowelHandler
 itemCream . - AnimatedAlpha CreamHandler
-itemFruitMask . - AnimatedAlpha
+itemFruitMask . - AnimatedAlpha MaskHandler
 !itemEyeFruit . - TweenScale UITexture
 !sampleEyeFruit . - TweenPosition UITexture
 progressBar . - UIProgressBar TweenPosition
@@ -57,6 +57,8 @@ shower.particles=showerParticles
 itemWater.particles=btnsParticles/0
 itemCream.creamParticles=btnsParticles/1
 itemCream.spongeParticles=btnsParticles/2
+itemFruitMask.maskParticles=btnsParticles/3
+itemFruitMask.spongeParticles=btnsParticles/4
 > MekeUpScene MakeUpScene
 SpaScene/nBody . - UITexture
 SpaScene/nEyes . - UITexture

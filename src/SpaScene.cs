@@ -403,6 +403,7 @@ public class SpaScene : BaseMenu
                     towel.GetComponent<TweenScale>().enabled=true;    
                 }else{
                     towel.GetComponent<BoxCollider>().enabled=false;
+                    SoapStepDone();
                 }
                 item.GetComponent<AudioSource>().Stop();
                 break;
