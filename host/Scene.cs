@@ -68,8 +68,8 @@ dress . - UITexture
 hairStyle . - UITexture
 !sampleHair . - UITexture BaseItem TweenPosition TweenScale
 blushEffect . - AnimatedAlpha UITexture BlushOn
-eyeshadowEffect . - AnimatedAlpha UITexture
-lipstickEffect . - AnimatedAlpha UITexture
+eyeshadowEffect . - AnimatedAlpha UITexture EyeShadowHandler
+lipstickEffect . - AnimatedAlpha UITexture LipstickHandler
 particles . - ParticleEmitter
 MakeUpPanel . - -
 buttons MakeUpPanel - TweenPosition
@@ -95,8 +95,10 @@ blushColor blushStick - UISprite
 blushBrush blushStick BrushBlushOn BoxCollider
 !eyeshadowBrush MakeUpPanel shadowStick BoxCollider TweenPosition TweenScale
 eyeshadowColor eyeshadowBrush - UISprite
+eyeshadowTip eyeshadowBrush BrushEyeShadow BoxCollider
 !lipstickBrush MakeUpPanel lipstickBottom BoxCollider TweenPosition TweenScale
 lipstickUpper lipstickBrush - UISprite
+lipstickTip lipstickBrush BrushLipstick BoxCollider
 !lipGesture MakeUpPanel - -
 !eyeGesture MakeUpPanel - -
 !blushGesture MakeUpPanel - -

@@ -35,4 +35,14 @@ public abstract class SceneTest : IDisposable {
 	protected static void OpenSpa(string girl = "girlOne") {
 		Run("click HomeScene/btnPlay", "click SelectionScene/" + girl, "wait 1.2");
 	}
+
+	// The whole spa treatment, then Next.
+	protected static void OpenSalon() {
+		OpenSpa();
+		Run("drag SpaScene/shower SpaScene/itemDust 400", "drag SpaScene/soap SpaScene/itemFoam 400",
+			"drag SpaScene/shower SpaScene/itemFoam,SpaScene/itemWater 400", "drag SpaScene/towel SpaScene/itemWater 400",
+			"drag SpaScene/creamBrush SpaScene/itemCream 400", "drag SpaScene/sponge SpaScene/itemCream 400",
+			"drag SpaScene/maskBrush SpaScene/itemFruitMask 400", "drag SpaScene/sponge2 SpaScene/itemFruitMask 400",
+			"wait 1.5", "click SpaScene/fruitArray/0", "wait 1.1", "click SpaScene/btnNext");
+	}
 }
