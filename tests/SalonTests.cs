@@ -87,5 +87,24 @@ public class SalonTests : SceneTest {
 		Run("click MekeUpScene/btnEyeShadow", "click MekeUpScene/eyeshadowArray/0");
 		Assert.Equal(salon.color[0], Get<UISprite>("MekeUpScene/eyeshadowColor").color);
 		Assert.NotEqual(salon.color[0], salon.color[1]);
+		Run("key Escape");
+		Assert.True(Shown("SpaScene"));
+		Assert.False(Shown("MekeUpScene"));
+	}
+
+	[Fact]
+	public void TheGirlBlinksInTheSalonUntilTheEyeShadowStopsIt() {
+		GameObject blink = At("MekeUpScene/blink");
+		int closed = 0;
+		for (int i = 0; i < 200; i++) {
+			Engine.Step();
+			if (blink.activeSelf) closed++;
+		}
+		Assert.InRange(closed, 20, 41);
+		Run("click MekeUpScene/btnEyeShadow", "click MekeUpScene/eyeshadowArray/0", "drag MekeUpScene/eyeshadowBrush MekeUpScene/eyeshadowEffect 1");
+		for (int i = 0; i < 300; i++) {
+			Engine.Step();
+			Assert.False(blink.activeSelf);
+		}
 	}
 }

@@ -46,6 +46,9 @@ public class SpaTests : SceneTest {
 		Run("drag SpaScene/shower SpaScene/itemDust 400", "drag SpaScene/shower SpaScene/itemDust 10");
 		Assert.Contains("refused: SpaScene/shower has its collider off", Output);
 		Assert.True(Get<BoxCollider>("SpaScene/soap").enabled);
+		Run("key Escape");
+		Assert.True(Shown("SelectionScene"));
+		Assert.False(Shown("SpaScene"));
 	}
 
 	[Fact]
