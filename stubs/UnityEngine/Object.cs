@@ -20,6 +20,7 @@ namespace UnityEngine {
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
+		// Destroys a GameObject at once, with its children; the scripts destroy nothing else.
 		public static void Destroy(Object obj) {
 			GameObject go = obj as GameObject;
 			if (go.activeInHierarchy) go.Propagate(false);
