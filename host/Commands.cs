@@ -86,11 +86,15 @@ public static partial class Host {
 		for (int i = 1; i < Math.Round(seconds / Engine.FrameTime); i++) Engine.Step();
 	}
 
-	// The active menus, then each object's activity and its components' public state.
+	// The active menus, then each object's activity and its components' public state, or that it was destroyed.
 	static void Show(IEnumerable<string> addresses) {
 		Console.WriteLine("menus: " + string.Join(" ", menus.Where(m => m.gameObject.activeSelf).Select(m => m.name)));
 		foreach (string address in addresses) {
 			GameObject go = Find(address);
+			if (go == null) {
+				Console.WriteLine(address + ": destroyed");
+				continue;
+			}
 			IEnumerable<Component> components = go.GetComponents<Component>().Prepend(go.transform);
 			Console.WriteLine(address + ": " + (go.activeInHierarchy ? "active" : "inactive") + string.Concat(components.Select(c => " " + State(c))));
 		}
@@ -100,7 +104,7 @@ public static partial class Host {
 		Type type = component.GetType();
 		var members = type.GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => (f.Name, f.FieldType, value: f.GetValue(component)))
 			.Concat(type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
-				.Where(p => p.CanWrite && p.DeclaringType != typeof(Component) && p.DeclaringType != typeof(UnityEngine.Object))
+				.Where(p => (p.CanWrite || p.DeclaringType == typeof(Transform)) && p.DeclaringType != typeof(Component) && p.DeclaringType != typeof(UnityEngine.Object))
 				.Select(p => (p.Name, p.PropertyType, value: p.GetValue(component))));
 		var shown = members.Where(m => m.Item2.IsValueType || m.Item2 == typeof(string) || typeof(Texture).IsAssignableFrom(m.Item2));
 		return type.Name + "(" + string.Join(", ", shown.Select(m => m.Name + "=" + Text(m.value))) + ")";
