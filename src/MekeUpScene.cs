@@ -235,7 +235,10 @@ public class MekeUpScene:BaseMenu{
 		MakeUpPanel.SetActive (true);
 		currentGrid = gridLipstick;
 		currentGrid.GetComponent<TweenPosition> ().PlayForward ();
-		// Starts the blink loop; the flags above must be reset first or it would stop at once.
+		// Starts the blink loop, dropping one still pending from an earlier visit; the flags above
+		// must be reset first or it would stop at once.
+		CancelInvoke ("BlinkEye");
+		CancelInvoke ("StopBlinking");
 		BlinkEye ();
 		progressBar.GetComponent<UIProgressBar> ().value = 0;
 		progressBar.GetComponent<TweenPosition>().PlayReverse ();

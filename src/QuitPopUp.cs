@@ -26,7 +26,8 @@ public class QuitPopUp : BaseMenu
         this.rootItem.GetComponent<TweenPosition>().method = UITweener.Method.BounceOut;
         this.rootItem.GetComponent<TweenPosition>().PlayReverse();
         // Invoke calls HidePopUp by name, so renaming it breaks closing; the delay lets the
-        // slide-out play before popping.
+        // slide-out play before popping, once however often close is tapped.
+        base.CancelInvoke("HidePopUp");
         base.Invoke("HidePopUp", 0.8f);
     }
 

@@ -31,8 +31,9 @@ public class SelectionScene:BaseMenu{
 	// Check to handle back button press.
 	void Update () {
 		if (Input.GetKeyDown(KeyCode.Escape)) {
-			// Reverses the tweens before the home menu is pushed.
+			// Reverses the tweens and drops a pending move to the spa before the home menu is pushed.
 			ResetScene ();
+			CancelInvoke("NextButtonPressed");
 			Singleton<MenuManager>.Instance.PushMenu (GameManager.GameState.HomeScene);
 		}
 	}

@@ -153,8 +153,8 @@ public class SpaScene : BaseMenu
     }
     
     /// <summary>
-    /// Puts every step flag back to the start of the flow. Calling BlinkEye here restarts the blink
-    /// loop, so a pending Invoke from an earlier visit can run alongside the new one.
+    /// Puts every step flag back to the start of the flow and restarts the blink loop, dropping the
+    /// one still pending from an earlier visit.
     /// </summary>
     void SetUI(){
         
@@ -169,6 +169,8 @@ public class SpaScene : BaseMenu
         stopBlinking=false;
         firstShowerDone=false;
         secondShowerDone=false;
+        CancelInvoke("BlinkEye");
+        CancelInvoke("StopBlinking");
         BlinkEye();
         btnNext.SetActive(false);
         progressBar.GetComponent<UIProgressBar>().value=0.0f;

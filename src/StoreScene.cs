@@ -28,7 +28,9 @@ public class StoreScene : BaseMenu {
     }
     public void ClosePopUp(){
         GetComponent<TweenPosition>().PlayReverse();
-        // 0.8 seconds leaves time for the reverse tween to play before the menu is popped.
+        // 0.8 seconds leaves time for the reverse tween to play before the menu is popped, once
+        // however often close is tapped.
+        CancelInvoke("TweenBack");
         Invoke("TweenBack", 0.8f);
     }
     void TweenBack(){

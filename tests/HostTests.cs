@@ -18,6 +18,8 @@ public class HostTests : SceneTest {
 		Assert.True(Shown("QuitPopUp"));
 		Run("wait 0.1");
 		Assert.False(Shown("QuitPopUp"));
+		Run("key Escape", "click QuitPopUp/btnClose", "click QuitPopUp/btnClose", "wait 1");
+		Assert.True(Shown("HomeScene"));
 		Run("key Escape");
 		Assert.True(Shown("QuitPopUp"));
 		Run("click QuitPopUp/btnQuit");
@@ -48,6 +50,9 @@ public class HostTests : SceneTest {
 		Run("click HomeScene/btnPlay", "key Escape");
 		Assert.True(Shown("HomeScene"));
 		Assert.False(Shown("SelectionScene"));
+		Run("click HomeScene/btnPlay", "click SelectionScene/girlOne", "key Escape", "wait 1.2");
+		Assert.True(Shown("HomeScene"));
+		Assert.False(Shown("SpaScene"));
 	}
 
 	[Fact]
@@ -82,6 +87,8 @@ public class HostTests : SceneTest {
 		Assert.True(Shown("SpaScene"));
 		Assert.Equal(1, Count("analytics: screen SpaScene"));
 		Assert.True(Get<BoxCollider>("SpaScene/shower").enabled);
+		Run("click SpaScene/fruitArray/3", "wait 1.1", "click StoreScene/btnClose", "click StoreScene/btnClose", "wait 1");
+		Assert.True(Shown("SpaScene"));
 	}
 
 	[Fact]
@@ -137,15 +144,9 @@ public class HostTests : SceneTest {
 	public void TheGirlBlinksUntilAStepStopsIt() {
 		OpenSpa();
 		GameObject blink = At("SpaScene/blink");
-		var runs = new System.Collections.Generic.List<(bool closed, int frames)>();
-		for (int i = 0; i < 600; i++) {
-			Engine.Step();
-			if (runs.Count > 0 && runs[^1].closed == blink.activeSelf) runs[^1] = (blink.activeSelf, runs[^1].frames + 1);
-			else runs.Add((blink.activeSelf, 1));
-		}
-		var whole = runs.GetRange(1, runs.Count - 2);
-		Assert.Contains(whole, r => r.closed);
-		Assert.All(whole, r => Assert.InRange(r.frames * Engine.FrameTime, r.closed ? 0.38f : 2.18f, r.closed ? 0.42f : 3.52f));
+		AssertBlinks(blink);
+		Run("key Escape", "click SelectionScene/girlOne", "wait 1.2");
+		AssertBlinks(blink);
 		Run("click SpaScene/fruitArray/0");
 		for (int i = 0; i < 300; i++) {
 			Engine.Step();

@@ -95,12 +95,10 @@ public class SalonTests : SceneTest {
 	[Fact]
 	public void TheGirlBlinksInTheSalonUntilTheEyeShadowStopsIt() {
 		GameObject blink = At("MekeUpScene/blink");
-		int closed = 0;
-		for (int i = 0; i < 200; i++) {
-			Engine.Step();
-			if (blink.activeSelf) closed++;
-		}
-		Assert.InRange(closed, 20, 41);
+		AssertBlinks(blink);
+		Run("key Escape");
+		FinishSpa();
+		AssertBlinks(blink);
 		Run("click MekeUpScene/btnEyeShadow", "click MekeUpScene/eyeshadowArray/0", "drag MekeUpScene/eyeshadowBrush MekeUpScene/eyeshadowEffect 1");
 		for (int i = 0; i < 300; i++) {
 			Engine.Step();

@@ -199,6 +199,10 @@ namespace UnityEngine {
 			Engine.Schedule(this, methodName, time);
 		}
 
+		public void CancelInvoke(string methodName) {
+			Engine.Cancel(this, methodName);
+		}
+
 		public static void print(object message) {
 			Debug.Log(message);
 		}
