@@ -105,7 +105,6 @@ public class MekeUpScene:BaseMenu{
 
 	void Start () {
 		instance = this;
-		Singleton<GameManager>.Instance.MakeUpSceneAtivated(true);
 		RefreshPanel ();
 	}
 
@@ -165,6 +164,7 @@ public class MekeUpScene:BaseMenu{
 		// Runs every time the menu is shown, so all progress flags go back to their start state on
 		// each visit.
 		SetUI ();
+		Singleton<GameManager>.Instance.MakeUpSceneAtivated(true);
 		UniversalAnalytics.LogScreenView("MakeUpScene");
 	}
 

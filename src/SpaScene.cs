@@ -72,7 +72,6 @@ public class SpaScene : BaseMenu
     }
     void Start(){
         instance=this;
-        Singleton<GameManager>.Instance.SpaSceneAtivated(true);
         RefreshPanel();
         
     }
@@ -112,6 +111,7 @@ public class SpaScene : BaseMenu
         pointFour=new Vector3(-1800, -360, 0);
         
         SetUI();
+        Singleton<GameManager>.Instance.SpaSceneAtivated(true);
         UniversalAnalytics.LogScreenView("SpaScene");
     }
     /// <summary>

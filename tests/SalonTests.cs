@@ -97,7 +97,9 @@ public class SalonTests : SceneTest {
 		GameObject blink = At("MekeUpScene/blink");
 		AssertBlinks(blink);
 		Run("key Escape");
+		Assert.True(Singleton<GameManager>.Instance.isSpaSceneActivated);
 		FinishSpa();
+		Assert.True(Singleton<GameManager>.Instance.isMakeUpSceneActivated);
 		AssertBlinks(blink);
 		Run("click MekeUpScene/btnEyeShadow", "click MekeUpScene/eyeshadowArray/0", "drag MekeUpScene/eyeshadowBrush MekeUpScene/eyeshadowEffect 1");
 		for (int i = 0; i < 300; i++) {
