@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): objects, components, the hierarchy and the message
-// lifecycle (Awake, OnEnable, OnDisable, Start, Update, Invoke) that the scripts rely on. Nothing is
-// drawn. Engine.cs runs the frames.
+// lifecycle (Awake, OnEnable, OnDisable, Start, Update, Invoke, CancelInvoke) that the scripts rely
+// on. Nothing is drawn. Engine.cs runs the frames.
 using System.Collections.Generic;
 using System.Linq;
 
