@@ -46,16 +46,16 @@ public class DustHandler : MonoBehaviour
 
     void Wash(float step)
     {
-        if (((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha >= 0f)
+        if (GetComponent<AnimatedAlpha>().alpha >= 0f)
         {
             playSound = true;
             progressBar.GetComponent<TweenPosition>().PlayForward();
             progressBar.GetComponent<UIProgressBar>().value += step;
-            ((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha -= step;
+            GetComponent<AnimatedAlpha>().alpha -= step;
         }
 
         // playSound makes FirstShowerDone run once, when alpha reaches 0.
-        if (((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha <= 0f && playSound)
+        if (GetComponent<AnimatedAlpha>().alpha <= 0f && playSound)
         {
             playSound = false;
             progressBar.GetComponent<TweenPosition>().PlayReverse();

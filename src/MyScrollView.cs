@@ -115,13 +115,13 @@ public class MyScrollView : MonoBehaviour
         // are.
         if (nextScroll == 0f)
         {
-            ((TweenPosition)btnNext.GetComponent<TweenPosition>()).PlayForward();
-            ((TweenPosition)btnPrevious.GetComponent<TweenPosition>()).enabled = false;
+            btnNext.GetComponent<TweenPosition>().PlayForward();
+            btnPrevious.GetComponent<TweenPosition>().enabled = false;
         }
         else if (nextScroll == 400f)
         {
-            ((TweenPosition)btnPrevious.GetComponent<TweenPosition>()).PlayForward();
-            ((TweenPosition)btnNext.GetComponent<TweenPosition>()).enabled = false;
+            btnPrevious.GetComponent<TweenPosition>().PlayForward();
+            btnNext.GetComponent<TweenPosition>().enabled = false;
         }
     }
     #endregion

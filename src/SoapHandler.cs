@@ -28,18 +28,18 @@ public class SoapHandler : MonoBehaviour
         {
             other.GetComponent<AudioSource>().Play();
 
-            if (((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha <= 1f)
+            if (GetComponent<AnimatedAlpha>().alpha <= 1f)
             {
                 playSoapSound = true;
                 progressBar.GetComponent<TweenPosition>().PlayForward();
-                ((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha += 0.1f;
+                GetComponent<AnimatedAlpha>().alpha += 0.1f;
 
             }
-            progressBar.GetComponent<UIProgressBar>().value = ((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha;
+            progressBar.GetComponent<UIProgressBar>().value = GetComponent<AnimatedAlpha>().alpha;
 
             // Alpha above 1 no longer sets the flag, so later soap contacts do not call SoapPasted
             // again.
-            if (((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha >= 1f && playSoapSound == true)
+            if (GetComponent<AnimatedAlpha>().alpha >= 1f && playSoapSound == true)
             {
                 playSoapSound = false;
                 progressBar.GetComponent<TweenPosition>().PlayReverse();
@@ -51,15 +51,15 @@ public class SoapHandler : MonoBehaviour
         {
             // The bar counts up on its own value while alpha counts down; from alpha 1, ten 0.1
             // steps finish both.
-            if (((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha >= 0f)
+            if (GetComponent<AnimatedAlpha>().alpha >= 0f)
             {
                 playStepSound = true;
                 progressBar.GetComponent<TweenPosition>().PlayForward();
                 progressBar.GetComponent<UIProgressBar>().value += 0.1f;
-                ((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha -= 0.1f;
+                GetComponent<AnimatedAlpha>().alpha -= 0.1f;
             }
 
-            if (((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha <= 0f && playStepSound)
+            if (GetComponent<AnimatedAlpha>().alpha <= 0f && playStepSound)
             {
                 playStepSound = false;
                 progressBar.GetComponent<TweenPosition>().PlayReverse();
@@ -83,16 +83,16 @@ public class SoapHandler : MonoBehaviour
 
         if (isFirstShowerDone && itemIsSoap)
         {
-            if (((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha <= 1f)
+            if (GetComponent<AnimatedAlpha>().alpha <= 1f)
             {
                 playSoapSound = true;
                 progressBar.GetComponent<TweenPosition>().PlayForward();
-                ((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha += 0.003f;
+                GetComponent<AnimatedAlpha>().alpha += 0.003f;
 
             }
-            progressBar.GetComponent<UIProgressBar>().value = ((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha;
+            progressBar.GetComponent<UIProgressBar>().value = GetComponent<AnimatedAlpha>().alpha;
 
-            if (((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha >= 1f && playSoapSound == true)
+            if (GetComponent<AnimatedAlpha>().alpha >= 1f && playSoapSound == true)
             {
                 playSoapSound = false;
                 progressBar.GetComponent<TweenPosition>().PlayReverse();
@@ -102,15 +102,15 @@ public class SoapHandler : MonoBehaviour
         }
         else if (isSoapPasted && itemIsShower)
         {
-            if (((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha >= 0f)
+            if (GetComponent<AnimatedAlpha>().alpha >= 0f)
             {
                 playStepSound = true;
                 progressBar.GetComponent<TweenPosition>().PlayForward();
                 progressBar.GetComponent<UIProgressBar>().value += 0.003f;
-                ((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha -= 0.003f;
+                GetComponent<AnimatedAlpha>().alpha -= 0.003f;
             }
 
-            if (((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha <= 0f && playStepSound)
+            if (GetComponent<AnimatedAlpha>().alpha <= 0f && playStepSound)
             {
                 playStepSound = false;
                 progressBar.GetComponent<TweenPosition>().PlayReverse();

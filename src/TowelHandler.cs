@@ -21,15 +21,15 @@ public class TowelHandler : MonoBehaviour
         // Checked before the towel, and this branch never touches the bar or completes a step.
         if (itemIsShower && isSoapPasted)
         {
-            if (((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha <= 1f)
+            if (GetComponent<AnimatedAlpha>().alpha <= 1f)
             {
-                ((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha += 0.1f;
+                GetComponent<AnimatedAlpha>().alpha += 0.1f;
 
             }
         }
         else if (itemIsTowel)
         {
-            if (((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha >= 0f)
+            if (GetComponent<AnimatedAlpha>().alpha >= 0f)
             {
                 playSound = true;
                 // Sound and particles start only on entry; OnTriggerStay only continues the fill.
@@ -37,13 +37,13 @@ public class TowelHandler : MonoBehaviour
                 particles.GetComponent<ParticleEmitter>().emit = true;
                 progressBar.GetComponent<TweenPosition>().PlayForward();
                 progressBar.GetComponent<UIProgressBar>().value += 0.1f;
-                ((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha -= 0.1f;
+                GetComponent<AnimatedAlpha>().alpha -= 0.1f;
 
             }
 
             // Alpha below 0 no longer sets playSound, so later towel contacts do not call
             // SetFirstStepDone again.
-            if (((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha <= 0f && playSound)
+            if (GetComponent<AnimatedAlpha>().alpha <= 0f && playSound)
             {
                 playSound = false;
                 progressBar.GetComponent<TweenPosition>().PlayReverse();
@@ -64,24 +64,24 @@ public class TowelHandler : MonoBehaviour
         bool isSoapPasted = SpaScene.Instance.GetIsSoapPasted();
         if (itemIsShower && isSoapPasted)
         {
-            if (((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha <= 1f)
+            if (GetComponent<AnimatedAlpha>().alpha <= 1f)
             {
-                ((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha += 0.003f;
+                GetComponent<AnimatedAlpha>().alpha += 0.003f;
 
             }
         }
         else if (itemIsTowel)
         {
-            if (((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha >= 0f)
+            if (GetComponent<AnimatedAlpha>().alpha >= 0f)
             {
                 playSound = true;
                 progressBar.GetComponent<TweenPosition>().PlayForward();
                 progressBar.GetComponent<UIProgressBar>().value += 0.003f;
-                ((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha -= 0.003f;
+                GetComponent<AnimatedAlpha>().alpha -= 0.003f;
 
             }
 
-            if (((AnimatedAlpha)this.GetComponent<AnimatedAlpha>()).alpha <= 0f && playSound)
+            if (GetComponent<AnimatedAlpha>().alpha <= 0f && playSound)
             {
                 playSound = false;
                 progressBar.GetComponent<TweenPosition>().PlayReverse();
