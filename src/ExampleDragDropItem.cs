@@ -15,8 +15,8 @@ public class ExampleDragDropItem : UIDragDropItem
 			{
 				var go = NGUITools.AddChild(pt.gameObject, prefab);
 				go.transform.localScale = pt.transform.localScale;
-				var collider = go.GetComponent<BoxCollider>().enabled;
-				print("Lipstick Collidre "+collider);
+				var colliderEnabled = go.GetComponent<BoxCollider>().enabled;
+				print("Lipstick Collidre "+colliderEnabled);
 				
 				var tra = go.transform;
 				// Places the copy at the point of the last UICamera raycast hit.

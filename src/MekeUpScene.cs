@@ -296,7 +296,7 @@ public class MekeUpScene:BaseMenu{
 		lipstickBrush.SetActive (false);
 
 		currentBtn.transform.localScale = new Vector3 (1.2f, 1.2f, 1.2f);
-		string tag = item.transform.name;
+		string btnName = item.transform.name;
 		currentGrid.SetActive (false);
 		currentGrid.GetComponent<TweenPosition> ().ResetToBeginning ();
 			
@@ -306,7 +306,7 @@ public class MekeUpScene:BaseMenu{
 			
 		// A button name not listed here leaves currentGrid on the grid that was just hidden, and
 		// that grid is then shown again.
-		switch (tag) {
+		switch (btnName) {
 		case "btnBlushOn":
 			currentGrid = gridBlushOn;
 			break;
@@ -334,16 +334,16 @@ public class MekeUpScene:BaseMenu{
 		bool locked = data.isLocked;
 		// Daily-locked items show the daily bonus message, store-locked items open the store, and
 		// either lock stops the item from being applied.
-		bool shouldBuy = true;
+		bool canApply = true;
 		if(dailyLock){
-			shouldBuy = false;
+			canApply = false;
 			DailyBonus.Instance.showPlayDailyMessage();
 		}
 		if (locked) {
-			shouldBuy = false;
+			canApply = false;
 			Singleton<MenuManager>.Instance.PushMenu(GameManager.GameState.StoreScene);
 		}
-		if (shouldBuy) {
+		if (canApply) {
 			int index = int.Parse (data.id);
 			// If the id is not a number, Parse throws.
 			currentColor = blushOnColors [index - 1];
@@ -397,16 +397,16 @@ public class MekeUpScene:BaseMenu{
 		Decoration data = item.GetComponent<Decoration> ();
 		bool dailyLock = data.isDailyLocked;
 		bool locked = data.isLocked;
-		bool shouldBuy = true;
+		bool canApply = true;
 		if(dailyLock){
-			shouldBuy = false;
+			canApply = false;
 			DailyBonus.Instance.showPlayDailyMessage();
 		}
 		if (locked) {
-			shouldBuy = false;
+			canApply = false;
 			Singleton<MenuManager>.Instance.PushMenu (GameManager.GameState.StoreScene);
 		}
-		if (shouldBuy) {
+		if (canApply) {
 			int index = int.Parse (data.id);
 			// Makes the id zero-based so it can index lipstickColor.
 			index--;
@@ -430,16 +430,16 @@ public class MekeUpScene:BaseMenu{
 		Decoration data = item.GetComponent<Decoration> ();
 		bool dailyLock = data.isDailyLocked;
 		bool locked = data.isLocked;
-		bool shouldBuy = true;
+		bool canApply = true;
 		if(dailyLock){
-			shouldBuy = false;
+			canApply = false;
 			DailyBonus.Instance.showPlayDailyMessage();
 		}
 		if (locked) {
-			shouldBuy = false;
+			canApply = false;
 			Singleton<MenuManager>.Instance.PushMenu (GameManager.GameState.StoreScene);
 		}
-		if (shouldBuy) {
+		if (canApply) {
 			string imagePath = "MakeUp/HairStyle/" + data.imageName;
 			Texture2D texture = Resources.Load (imagePath) as Texture2D;
 			sampleHair.GetComponent<UITexture> ().mainTexture = texture;
@@ -552,16 +552,16 @@ public class MekeUpScene:BaseMenu{
 		Decoration data = item.GetComponent<Decoration> ();
 		bool dailyLock = data.isDailyLocked;
 		bool locked = data.isLocked;
-		bool shouldBuy = true;
+		bool canApply = true;
 		if(dailyLock){
-			shouldBuy = false;
+			canApply = false;
 			DailyBonus.Instance.showPlayDailyMessage();
 		}
 		if (locked) {
-			shouldBuy = false;
+			canApply = false;
 			Singleton<MenuManager>.Instance.PushMenu (GameManager.GameState.StoreScene);
 		}
-		if (shouldBuy) {
+		if (canApply) {
 			int index = int.Parse (data.id);
 			// Same id-minus-one rule as blush, here into the color array.
 			currentColor = color [index - 1];

@@ -525,10 +525,10 @@ public class SpaScene : BaseMenu
     /// locks apply, both actions run. Only an unlocked fruit is previewed.
     /// </summary>
     public void EyeFruitClick(GameObject item){
-        Decoration sItem=item.GetComponent<Decoration>();
+        Decoration data=item.GetComponent<Decoration>();
         
-        bool isDailyLocked=sItem.isDailyLocked;
-        bool isLocked=sItem.isLocked;
+        bool isDailyLocked=data.isDailyLocked;
+        bool isLocked=data.isLocked;
         bool canDisplay=true;
         
         if(isDailyLocked){
@@ -547,7 +547,7 @@ public class SpaScene : BaseMenu
             sampleEyeFruit.SetActive(true);
             // The texture is looked up by the item's imageName under SpaScene/eyeFruit, so every
             // fruit needs a matching resource.
-            string path="SpaScene/eyeFruit/" + sItem.imageName;
+            string path="SpaScene/eyeFruit/" + data.imageName;
             Texture2D image=Resources.Load(path) as Texture2D;
             sampleEyeFruit.GetComponent<UITexture>().mainTexture=image;
             sampleEyeFruit.GetComponent<TweenPosition>().PlayForward();
@@ -620,8 +620,8 @@ public class SpaScene : BaseMenu
     /// true freezes the blink loop with the eyes open; false restarts it. Passing false while a
     /// loop is still scheduled starts a second loop.
     /// </summary>
-    public void SetBlinking(bool shouldBlink){
-        stopBlinking=shouldBlink;
+    public void SetBlinking(bool shouldStop){
+        stopBlinking=shouldStop;
         
         if(stopBlinking){
             StopBlinking();
